@@ -9,7 +9,7 @@ namespace From_iTunes
     public partial class MainForm : Form
     {
         private void redrawListview2() {
-            FolderListState state = new FolderListState();
+            FolderTally state = new FolderTally();
             state.owner = this;
             state.mp3Enable = false;
             state.aacEnable = false;

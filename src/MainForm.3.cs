@@ -19,7 +19,7 @@ namespace From_iTunes
     /// that totals size and file count, then a copy pass that runs only if every check passes.
     /// </summary>
     private void Copy_for_CARWINGS() {
-      var fileExtracter = new FileExtracterCWG();
+      var fileExtracter = new FileExtracterCDR();
       var convert = new StringConvert();
       fileExtracter.MusicLibraryPath = libraryParser.MusicFolder;
       fileExtracter.AudioDirectory = cwgDrive;

@@ -19,14 +19,14 @@ namespace From_iTunes
         /// </summary>
         private void Copy_for_PSP()
         {
-            Extracter.FileExtracterPSP fileExtracterPSP;
+            Extracter.FileExtracterCDR fileExtracterPSP;
 
-            fileExtracterPSP = new Extracter.FileExtracterPSP();
+            fileExtracterPSP = new Extracter.FileExtracterCDR();
             Extracter.StringConvert strcnv = new Extracter.StringConvert();
 
             fileExtracterPSP.MusicLibraryPath = libraryParser.MusicFolder;
-            fileExtracterPSP.AudioDirectory = pspDrive + "\\MUSIC";
-            fileExtracterPSP.VideoDirectory = pspDrive + "\\VIDEO";
+            fileExtracterPSP.AudioDirectory = pspDrive + "MUSIC";
+            fileExtracterPSP.VideoDirectory = pspDrive + "VIDEO";
             fileExtracterPSP.PodcastMax = podcastMax;
 
             // Selected rows are turned into checked rows so that both kinds of marking are handled
@@ -381,10 +381,9 @@ namespace From_iTunes
                                     error = true;
                                 }
                             }
-                            // Only files directly under the MUSIC or VIDEO tree are listed for a
-                            // playlist. Example: with drive "E:\", the first 8 characters of the
-                            // path are compared with "E:\MUSIC".
-                            if (newFilePath.Substring(0, 8) == pspDrive + "MUSIC" || newFilePath.Substring(0, 8) == pspDrive + "VIDEO")
+                            // Only files under the MUSIC or VIDEO tree are listed for a playlist.
+                            // Example: with drive "E:\", the path must start with "E:\MUSIC".
+                            if (newFilePath.StartsWith(pspDrive + "MUSIC") || newFilePath.StartsWith(pspDrive + "VIDEO"))
                             {
                                 try
                                 {

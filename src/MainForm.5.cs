@@ -34,8 +34,9 @@ namespace From_iTunes
 			System.Converter<string, string> removeDots = ( string fln ) =>
 				System.IO.Path.GetDirectoryName( fln ) + "\\" + System.IO.Path.GetFileNameWithoutExtension( fln ).Replace( ".", "" ) + System.IO.Path.GetExtension( fln );
 
-			MainForm.ai state = new MainForm.ai();
-			state.fp = this;
+			MainForm.Mp3Tally state = new MainForm.Mp3Tally();
+			MainForm.MatchState matchState = new MainForm.MatchState();
+			state.owner = this;
 			// Rebuilds the parser when the previous run stopped on LostRuby.
 			if ( lostRuby )
 				libraryParser = new Library_Parser.LibraryParser( iTunesLib );
@@ -45,7 +46,7 @@ namespace From_iTunes
 			bool mp3Enable = true;
 			bool aacEnable = false;
 			bool dropDots = false;
-			state.match = true;
+			matchState.match = true;
 			extracter.MusicLibraryPath = libraryParser.MusicFolder;
 			extracter.AudioDirectory = xPortFolder_A + "\\";
 			extracter.VideoDirectory = xPortFolder_V + "\\";
@@ -136,8 +137,8 @@ namespace From_iTunes
 					}
 					if ( listName == playlist.Name )
 					{
-						MainForm.aj check = new MainForm.aj();
-						check.fq = state;
+						MainForm.FileCheck check = new MainForm.FileCheck();
+						check.tally = state;
 						titleBox.ForeColor = System.Drawing.Color.FromKnownColor( System.Drawing.KnownColor.Window );
 						titleBox.Text = playlistView.CheckedItems[i].Text;
 						System.Windows.Forms.Application.DoEvents();
@@ -148,7 +149,7 @@ namespace From_iTunes
 						check.filelost = false;
 						// Find stops at the first missing input file because CheckExists returns
 						// true for it. Only one message is shown.
-						inFileNames.Find( check.fr );
+						inFileNames.Find( check.CheckExists );
 						if ( check.filelost )
 						{
 							error = true;
@@ -176,7 +177,7 @@ namespace From_iTunes
 							lostRuby = true;
 							break;
 						}
-						// totalSize starts as the full playlist size. The fs, ft, fu and fv passes
+						// totalSize starts as the full playlist size. The SubtractCopied and SubtractStale passes
 						// then subtract what is already on disk, so only the remaining bytes are
 						// compared with free space.
 						state.totalSize += extracter.TotalSize;
@@ -186,15 +187,15 @@ namespace From_iTunes
 							if ( System.IO.Directory.Exists( playlistFolder ) )
 							{
 								System.Collections.Generic.List<string> audioFolders = new System.Collections.Generic.List<string>( System.IO.Directory.GetDirectories( playlistFolder ) );
-								audioFolders.ForEach( check.fs );
-								audioFolders.ForEach( check.ft );
+								audioFolders.ForEach( check.SubtractCopied );
+								audioFolders.ForEach( check.SubtractStale );
 							}
 						}
 						if ( extracter.AVCEnable )
 						{
 							System.Collections.Generic.List<string> videoFolders = new System.Collections.Generic.List<string>( System.IO.Directory.GetDirectories( extracter.VideoDirectory ) );
-							videoFolders.ForEach( check.fu );
-							videoFolders.ForEach( check.fv );
+							videoFolders.ForEach( check.SubtractCopied );
+							videoFolders.ForEach( check.SubtractStale );
 						}
 						break;
 					}
@@ -255,8 +256,8 @@ namespace From_iTunes
 					if ( listName != playlist.Name )
 						continue;
 
-					MainForm.ao copy = new MainForm.ao();
-					copy.gm = state;
+					MainForm.PlaylistCopy copy = new MainForm.PlaylistCopy();
+					copy.tally = state;
 					titleBox.ForeColor = System.Drawing.Color.FromKnownColor( System.Drawing.KnownColor.WindowText );
 					titleBox.Text = playlistView.CheckedItems[0].Text;
 					System.Windows.Forms.Application.DoEvents();
@@ -281,9 +282,9 @@ namespace From_iTunes
 
 					if ( extracter.MP3Enable || extracter.AACEnable )
 					{
-						MainForm.av maker = new MainForm.av();
-						maker.hm = copy;
-						maker.hn = state;
+						MainForm.FolderMaker maker = new MainForm.FolderMaker();
+						maker.outFileNames = copy.outFileNames;
+						maker.tally = state;
 						maker.playlistFolder = extracter.AudioDirectory + convert.ToWindows( playlist.Name );
 						drive = new System.IO.DriveInfo( xPortFolder_A );
 						// On FAT drives the existing subfolders are kept only if their
@@ -293,13 +294,13 @@ namespace From_iTunes
 						{
 							if ( System.IO.Directory.Exists( maker.playlistFolder ) )
 							{
-								MainForm.aw dates = new MainForm.aw();
-								dates.hp = maker;
-								dates.hq = copy;
-								dates.hr = state;
+								MainForm.v dates = new MainForm.v();
+								dates.folderMaker = maker;
+								dates.matchState = matchState;
+								dates.tally = state;
 								System.Collections.Generic.List<string> existFolders = new System.Collections.Generic.List<string>( System.IO.Directory.GetDirectories( maker.playlistFolder ) );
 								dates.fldrDict = new System.Collections.Generic.Dictionary<string, System.DateTime>();
-								existFolders.ForEach( dates.ht );
+								existFolders.ForEach( dates.AddCreationTime );
 								dates.fldrList = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, System.DateTime>>( dates.fldrDict );
 								// Sorts by creation time so that position k in fldrList can be
 								// compared with position k in outFldrNames.
@@ -307,14 +308,14 @@ namespace From_iTunes
 										( System.Collections.Generic.KeyValuePair<string, System.DateTime> kvp1, System.Collections.Generic.KeyValuePair<string, System.DateTime> kvp2 ) =>
 											kvp1.Value.CompareTo( kvp2.Value )
 									);
-								state.match = true;
+								matchState.match = true;
 								for ( int k = 0; k < copy.outFldrNames.Count; k++ )
 								{
 									// k reaching fldrList.Count means fewer folders exist than are
 									// needed, which counts as a mismatch.
 									if ( k == dates.fldrList.Count || copy.outFldrNames[k] != dates.fldrList[k].Key )
 									{
-										state.match = false;
+										matchState.match = false;
 										break;
 									}
 								}
@@ -325,22 +326,22 @@ namespace From_iTunes
 								{
 									if ( k == copy.outFldrNames.Count || copy.outFldrNames[k] != dates.fldrList[k].Key )
 									{
-										state.match = false;
+										matchState.match = false;
 										break;
 									}
 								}
-								if ( state.match == false )
+								if ( matchState.match == false )
 								{
 									existFolders.ForEach( deleteFolder );
 									// deleteFolder and deleteFile only report a failure through
 									// errorExit, so it must be checked after each ForEach.
 									if ( errorExit )
 										return;
-									copy.outFldrNames.ForEach( maker.ho );
+									copy.outFldrNames.ForEach( maker.CreatePlaylistFolder );
 								}
 								else
 								{
-									copy.outFldrNames.ForEach( dates.hu );
+									copy.outFldrNames.ForEach( dates.CreateMissingFolder );
 									// If a copied file is older than its source, every file in
 									// that output folder is deleted. The whole folder is then
 									// copied again by the copy loop below.
@@ -380,14 +381,14 @@ namespace From_iTunes
 								}
 							}
 							System.Collections.Generic.List<string> subFolders = new System.Collections.Generic.List<string>( System.IO.Directory.GetDirectories( maker.playlistFolder ) );
-							// On non-FAT drives, album playlists get an extra gn pass before the
-							// folder list is read again for go.
+							// On non-FAT drives, album playlists first lose the folders that are not
+							// planned, then the folder list is read again for the stale files.
 							if ( extracter.PlayListType == "Album" )
-								subFolders.ForEach( copy.gn );
+								subFolders.ForEach( copy.RemoveUnplannedFolder );
 							// The list is read again because the previous pass may have removed
 							// folders.
 							subFolders = new System.Collections.Generic.List<string>( System.IO.Directory.GetDirectories( maker.playlistFolder ) );
-							subFolders.ForEach( copy.go );
+							subFolders.ForEach( copy.RemoveUnplannedFiles );
 							if ( errorExit )
 								return;
 						}
@@ -398,24 +399,22 @@ namespace From_iTunes
 						drive = new System.IO.DriveInfo( xPortFolder_V );
 						if ( System.Text.RegularExpressions.Regex.IsMatch( drive.DriveFormat, "FAT32|FAT" ) )
 						{
-							MainForm.ay video = new MainForm.ay();
-							video.ie = copy;
-							video.ig = state;
+							MainForm.VideoFolders video = new MainForm.VideoFolders();
 							video.xstFolders = new System.Collections.Generic.List<string>( System.IO.Directory.GetDirectories( xPortFolder_V ) );
 							video.xfdcnt = 0;
-							copy.outFldrNames.ForEach( video.ih );
+							copy.outFldrNames.ForEach( video.CountPresent );
 							// If any needed video folder is missing, the existing video folders
-							// are all passed to gp. If all are present, only stale files are
+							// are all removed. If all are present, only stale files are
 							// removed.
 							if ( video.xfdcnt != copy.outFldrNames.Count )
 							{
-								video.xstFolders.ForEach( copy.gp );
+								video.xstFolders.ForEach( copy.RemoveFolder );
 								if ( errorExit )
 									return;
 							}
 							else
 							{
-								copy.outFldrNames.ForEach( copy.gq );
+								copy.outFldrNames.ForEach( copy.RemoveUnplannedFiles );
 								for ( int k = 0; k < copy.outFileNames.Count; k++ )
 								{
 									if ( System.IO.File.Exists( copy.outFileNames[k] ) &&
@@ -430,7 +429,7 @@ namespace From_iTunes
 						}
 						else
 						{
-							new System.Collections.Generic.List<string>( System.IO.Directory.GetDirectories( xPortFolder_V ) ).ForEach( copy.gr );
+							new System.Collections.Generic.List<string>( System.IO.Directory.GetDirectories( xPortFolder_V ) ).ForEach( copy.RemoveUnplannedFiles );
 							if ( errorExit )
 								return;
 						}
@@ -574,7 +573,7 @@ namespace From_iTunes
 						( string xfl ) =>
 						{
 							if ( (mp3Enable && System.IO.Path.GetExtension( xfl ).ToLower() == ".mp3") ||
-							     (aacEnable && System.IO.Path.GetExtension( xfl ).ToLower() == ".aac") )
+							     (aacEnable && System.IO.Path.GetExtension( xfl ).ToLower() == ".m4a") )
 							{
 								System.IO.FileInfo fli = new System.IO.FileInfo( xfl );
 								totalCount++;
@@ -591,7 +590,7 @@ namespace From_iTunes
 									( string xfl ) =>
 									{
 										if ( (mp3Enable && System.IO.Path.GetExtension( xfl ).ToLower() == ".mp3") ||
-										     (aacEnable && System.IO.Path.GetExtension( xfl ).ToLower() == ".aac") )
+										     (aacEnable && System.IO.Path.GetExtension( xfl ).ToLower() == ".m4a") )
 										{
 											System.IO.FileInfo fli = new System.IO.FileInfo( xfl );
 											totalCount++;
@@ -771,6 +770,94 @@ namespace From_iTunes
 			public void AddCreationTime( string xfd )
 			{
 				fldrDict.Add( xfd, System.IO.Directory.GetCreationTime( xfd ) );
+			}
+
+			/// <summary>
+			/// Creates a planned folder that fldrDict does not hold yet.
+			/// </summary>
+			public void CreateMissingFolder( string ofd )
+			{
+				if ( fldrDict.ContainsKey( ofd ) == false )
+					System.IO.Directory.CreateDirectory( ofd );
+			}
+		}
+
+
+
+		/// <summary>
+		/// The playlist being copied. Its passes remove what is on the target but not planned; a
+		/// failure shows its message and sets errorExit.
+		/// </summary>
+		private sealed class PlaylistCopy
+		{
+			public MainForm.Mp3Tally tally;
+			public System.Collections.Generic.List<string> inFileNames;
+			public System.Collections.Generic.List<string> outFileNames;
+			public System.Collections.Generic.List<string> outFldrNames;
+
+			/// <summary>
+			/// The planned names are built with a backslash and the listed ones may not be, so both
+			/// are compared in their full form.
+			/// </summary>
+			public static bool IsPlanned( System.Collections.Generic.List<string> planned, string path )
+			{
+				string full = System.IO.Path.GetFullPath( path );
+				return planned.Exists( ( string pln ) => System.IO.Path.GetFullPath( pln ) == full );
+			}
+
+			public void RemoveUnplannedFolder( string xfd )
+			{
+				if ( IsPlanned( outFldrNames, xfd ) == false )
+					RemoveFolder( xfd );
+			}
+
+			public void RemoveUnplannedFiles( string xfd )
+			{
+				foreach ( string xfl in System.IO.Directory.GetFiles( xfd ) )
+				{
+					if ( IsPlanned( outFileNames, xfl ) == false )
+					{
+						try {
+							System.IO.File.Delete( xfl );
+						}
+						catch ( Exception exc ) {
+							Fail( exc );
+						}
+					}
+				}
+			}
+
+			public void RemoveFolder( string xfd )
+			{
+				try {
+					System.IO.Directory.Delete( xfd, true );
+				}
+				catch ( Exception exc ) {
+					Fail( exc );
+				}
+			}
+
+			private void Fail( Exception exc )
+			{
+				System.Windows.Forms.MessageBox.Show( exc.Message, tally.owner.Title, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand );
+				tally.owner.errorExit = true;
+			}
+		}
+
+
+
+		/// <summary>
+		/// The folders in the video folder, and how many of the planned ones are among them.
+		/// </summary>
+		private sealed class VideoFolders
+		{
+			public System.Collections.Generic.List<string> xstFolders;
+			public int xfdcnt;
+
+			public void CountPresent( string ofd )
+			{
+				if ( MainForm.PlaylistCopy.IsPlanned( xstFolders, ofd ) )
+					xfdcnt++;
 			}
 		}
 #pragma warning restore 1591

@@ -22,6 +22,19 @@ namespace From_iTunes
         private bool startup = true;
         private bool unplayed = true;
 
+        private string iTunesLib;
+        private LibraryParser libraryParser;
+        private bool configChange = false;
+        private string cwgDrive = null;
+        private string pspDrive = null;
+        private string xPortFolder_A = null;
+        private string xPortFolder_V = null;
+        private bool busy = false;
+        private bool stop = false;
+        private bool error = false;
+        private bool errorExit = false;
+        private bool lostRuby = false;
+
         public MainForm()
         {
             InitializeComponent();
