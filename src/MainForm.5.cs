@@ -177,9 +177,9 @@ namespace From_iTunes
 							lostRuby = true;
 							break;
 						}
-						// totalSize starts as the full playlist size. The SubtractCopied and SubtractStale passes
-						// then subtract what is already on disk, so only the remaining bytes are
-						// compared with free space.
+						// totalSize starts as the full playlist size. The SubtractCopied and
+						// SubtractStale passes then subtract what is already on disk, so only the
+						// remaining bytes are compared with free space.
 						state.totalSize += extracter.TotalSize;
 						if ( extracter.MP3Enable || extracter.AACEnable )
 						{

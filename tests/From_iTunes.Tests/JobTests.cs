@@ -73,6 +73,39 @@ namespace From_iTunes.Tests
         }
 
         [Fact]
+        public void ListingLeavesOutStreamsUnknownTracksAndPlayedEpisodes()
+        {
+            Library lib = new Library();
+            int song = lib.Track("Song", "Album", 1, "Music/s.mp3", One);
+            int stream = lib.Track("Radio", "Album", 2, "http://localhost/radio.mp3", 0);
+            int played = lib.Track("Old", "Cast", 0, "Podcasts/Cast/old.mp3", One, "2014-03-01T08:00:00Z", played: true);
+            int fresh = lib.Track("New", "Cast", 0, "Podcasts/Cast/new.mp3", Half, "2014-03-02T08:00:00Z");
+            lib.Playlist("List", new[] { song, stream, 99 });
+            lib.Playlist("Podcast", new[] { played, fresh });
+            lib.Save();
+            using (Driver driver = StartWithOption(lib))
+            {
+                Assert.Equal(new[] { "List|1 曲|1.0 MB", "Podcast (Audio)|1 曲|0.5 MB" }, driver.Rows());
+            }
+        }
+
+        [Fact]
+        public void AlbumListedBackwardsIsCopiedInTrackOrderEachFileToItsName()
+        {
+            Library lib = new Library();
+            lib.Playlist("Backwards", new[] { 3, 2, 1 }.Select(i => lib.Track("T" + i, "Album", i, "Music/" + i + ".mp3", i)).ToList());
+            lib.Save();
+            using (Driver driver = StartWithOption(lib))
+            {
+                driver.Check("playlistView", "Backwards");
+                driver.Click("CopyButton");
+                Assert.Equal(new[] { "E:/cdr/Backwards/01 Album/01 T1.mp3", "E:/cdr/Backwards/01 Album/02 T2.mp3",
+                    "E:/cdr/Backwards/01 Album/03 T3.mp3" }, Files(lib, "E:/cdr"));
+                Assert.Equal(new long[] { 1, 2, 3 }, Files(lib, "E:/cdr").Select(f => new FileInfo(lib.Root + "/" + f).Length));
+            }
+        }
+
+        [Fact]
         public void ChoosingAnotherLibraryListsItsPlaylists()
         {
             List<int> a;
