@@ -149,8 +149,7 @@ namespace From_iTunes.Tests
                              driver.Get<ComboBox>("comboBox1").Items.Cast<string>());
                 driver.Target("Opt3");
             }
-            ((System.Configuration.ApplicationSettingsBase)typeof(MainForm).Assembly
-                .GetType("From_iTunes.Properties.Settings").GetProperty("Default").GetValue(null)).Reload();
+            Driver.Reload();
             using (Driver driver = new Driver().Start())
             {
                 Assert.Equal("Opt3", driver.Get<ComboBox>("comboBox1").Text);
