@@ -322,7 +322,7 @@ namespace From_iTunes.Extracter {
 					// episodes, so PodcastMax 3 keeps three per album.
 					xst = ((!this.UnPlayed || track.Unplayed) && !(pdcsts_Msc[track.Album] > this.PodcastMax));
 					if(xst){
-						s1 = track.Name + Path.GetExtension(track.FileName).ToLower();
+						s1 = track.Name;
 						pdcsts_Msc[track.Album]++;
 						an = strCnv.ToWindows(track.Album);
 						//以下 日付をファイル名に挿入

@@ -180,7 +180,7 @@ namespace From_iTunes.Tests
                     "E:/cdr/Albums/02 Singles/Outside.mp3",
                     "E:/cdr/Mixed/Mixed 01-04/001 Song A1.mp3", "E:/cdr/Mixed/Mixed 01-04/002 Song A2.mp3",
                     "E:/cdr/Mixed/Mixed 01-04/003 Outside.mp3", "E:/cdr/Mixed/Mixed 01-04/004 Song A3.mp3",
-                    "E:/cdr/Podcasts/Cast/20140301_Ep 1.mp3.mp3", "E:/cdr/Podcasts/Cast/20140302_Ep 2.mp3.mp3",
+                    "E:/cdr/Podcasts/Cast/20140301_Ep 1.mp3", "E:/cdr/Podcasts/Cast/20140302_Ep 2.mp3",
                     "E:/video/VCast/1 Vid 1.m4v", "E:/video/VCast/2 Vid 2.m4v" }, Files(lib, "E:"));
                 Assert.Equal(One, new FileInfo(lib.Root + "/E:/cdr/Albums/02 Singles/Outside.mp3").Length);
                 Assert.Empty(driver.Get<ListView>("playlistView").CheckedItems);
