@@ -607,8 +607,9 @@ libraryBox.SelectionStart = libraryBox.Text.Length;
 
         private void PurgeButton_Click(object sender, EventArgs e) {
         // error stays true until at least one folder is actually removed. That decides whether the
-        // completion message appears.
+        // completion message appears. errorExit is left set by an earlier failed run.
         error = true;
+        errorExit = false;
 
         if (comboBox2.Text == "CARWINGS Navigation" && checkBox1.Checked) {
 			if (cwgDrive != null && !Directory.Exists(cwgDrive)) cwgDrive = null;

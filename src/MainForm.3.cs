@@ -24,6 +24,7 @@ namespace From_iTunes
       fileExtracter.MusicLibraryPath = libraryParser.MusicFolder;
       fileExtracter.AudioDirectory = cwgDrive;
       fileExtracter.PodcastMax = podcastMax;
+      errorExit = false;
       // Selected rows become checked so that CheckedItems alone drives both passes.
       for(int i = 0; i < playlistView.Items.Count; i++) {
         if(playlistView.Items[i].Selected) {
@@ -33,17 +34,17 @@ namespace From_iTunes
       }
       // ドライブ容量チェック
       var drive = new DriveInfo(fileExtracter.AudioDirectory);
-      var driveSize = drive.AvailableFreeSpace;
       var totalSize = 0L;
       var mp3Count = 0;
       // Every top-level folder on the drive except 88_TUNER is deleted before free space is read
-      // in the checks below.
+      // for the checks below.
       var dirs = new List<string>(Directory.GetDirectories(cwgDrive));
       dirs.ForEach(x => {
         if(x != cwgDrive + @"88_TUNER") {
           Directory.Delete(x, true);
         }
       });
+      var driveSize = drive.AvailableFreeSpace;
       var checkedCount = playlistView.CheckedItems.Count;
       for(int i = 0; i < checkedCount; i++) {
         var plName = playlistView.CheckedItems[i].Text;
@@ -150,7 +151,8 @@ namespace From_iTunes
         for(int i = 0; i < checkedCount; i++) {
           // Always index 0, because each finished playlist is unchecked below and the next one
           // moves to the front.
-          var plName = playlistView.CheckedItems[0].Text;
+          var row = playlistView.CheckedItems[0];
+          var plName = row.Text;
           fileExtracter.MP3Enable = true;
           fileExtracter.AACEnable = false;
           fileExtracter.AVCEnable = false;
@@ -328,6 +330,9 @@ namespace From_iTunes
               break;
             }
           }
+          // A row that names no library playlist is unchecked too, so that the next one comes to
+          // the front.
+          row.Checked = false;
           if(error) {
             Cursor.Current = Cursors.Default;
             break;

@@ -25,8 +25,17 @@ namespace From_iTunes
             Extracter.StringConvert strcnv = new Extracter.StringConvert();
 
             fileExtracterPSP.MusicLibraryPath = libraryParser.MusicFolder;
-            fileExtracterPSP.AudioDirectory = pspDrive + "MUSIC";
-            fileExtracterPSP.VideoDirectory = pspDrive + "VIDEO";
+            // A card that has lost its MUSIC or VIDEO folder is refused with the setter's message.
+            try
+            {
+                fileExtracterPSP.AudioDirectory = pspDrive + "MUSIC";
+                fileExtracterPSP.VideoDirectory = pspDrive + "VIDEO";
+            }
+            catch (ArgumentException ex)
+            {
+                MessageBox.Show(ex.Message, Title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
             fileExtracterPSP.PodcastMax = podcastMax;
 
             // Selected rows are turned into checked rows so that both kinds of marking are handled
@@ -132,7 +141,7 @@ namespace From_iTunes
                                 if(fileExtracterPSP.PlayListType != "Shuffle")
                                     l1.ForEach(delegate(string s)
                                     {
-                                        int pos = pspDrive.Length + 7;
+                                        int pos = s.Length - 8;
                                         if (s.Substring(pos) == "ALBUMART")
                                             System.IO.Directory.Delete(s, true);
 
@@ -151,7 +160,7 @@ namespace From_iTunes
                                 if (fileExtracterPSP.PlayListType != "Shuffle")
                                     l1.ForEach(delegate(string s)
                                      {
-                                         int pos = pspDrive.Length + 7;
+                                         int pos = s.Length - 5;
                                          if (s.Substring(pos) == "AUDIO" || s.Substring(pos) == "VIDEO")
                                              System.IO.Directory.Delete(s, true);
 
@@ -175,7 +184,7 @@ namespace From_iTunes
                             List<string> l1 = new List<string>(System.IO.Directory.GetDirectories(pspDrive + "VIDEO"));
                             l1.ForEach(delegate(string s)
                             {
-                                int pos = s.Length - 7;
+                                int pos = s.Length - 8;
                                 if (s.Substring(pos) == "ALBUMART")
                                     System.IO.Directory.Delete(s, true);
                             });
@@ -226,7 +235,8 @@ namespace From_iTunes
             {
                 // Index 0 is always used because each finished playlist is unchecked at the end of
                 // its copy. That moves the next checked item to the front of CheckedItems.
-                string title = playlistView.CheckedItems[0].Text;
+                ListViewItem row = playlistView.CheckedItems[0];
+                string title = row.Text;
                 fileExtracterPSP.MP3Enable = true;
                 fileExtracterPSP.AACEnable = true;
                 fileExtracterPSP.AVCEnable = false;
@@ -317,7 +327,7 @@ namespace From_iTunes
                             dirPathList = new List<string>(System.IO.Directory.GetDirectories(pspDrive + "VIDEO"));
                             dirPathList.ForEach(delegate(string s)
                             {
-                                if (s.Substring(s.Length - 7) == "ALBUMART")
+                                if (s.Substring(s.Length - 8) == "ALBUMART")
                                     System.IO.Directory.Delete(s, true);
                             });
                             
@@ -419,9 +429,16 @@ namespace From_iTunes
                                 pn = pn.Substring(3);
                             // The playlist is written in the SJIS encoding and replaces any
                             // existing file of the same name.
-                            StreamWriter sw = new System.IO.StreamWriter(dn + "\\" + pn, false, SJIS);
-                            sw.WriteLine(dic[dn]);
-                            sw.Close();
+                            try
+                            {
+                                using (StreamWriter sw = new System.IO.StreamWriter(dn + "\\" + pn, false, SJIS))
+                                    sw.WriteLine(dic[dn]);
+                            }
+                            catch (Exception ex)
+                            {
+                                MessageBox.Show(ex.Message, Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                return;
+                            }
                         }
                         // A stop clears every check and resets the busy and stop flags, so no
                         // further playlists are copied in this run.
@@ -452,6 +469,9 @@ namespace From_iTunes
                         break;
                     }
                 }
+                // A row that names no library playlist is unchecked too, so that the next one
+                // comes to the front.
+                row.Checked = false;
                 if (error)
                 {
                     Cursor.Current = Cursors.Default;

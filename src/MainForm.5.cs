@@ -41,6 +41,7 @@ namespace From_iTunes
 			if ( lostRuby )
 				libraryParser = new Library_Parser.LibraryParser( iTunesLib );
 			lostRuby = false;
+			errorExit = false;
 			From_iTunes.Extracter.FileExtracterCDR extracter = new From_iTunes.Extracter.FileExtracterCDR();
 			From_iTunes.Extracter.StringConvert convert = new From_iTunes.Extracter.StringConvert();
 			bool mp3Enable = true;
@@ -235,7 +236,8 @@ namespace From_iTunes
 				// Always index 0, because each finished playlist is unchecked further down, which
 				// moves the next checked item to the front. The count was captured beforehand, so
 				// this loop runs once per playlist that was checked at the start.
-				string listName = playlistView.CheckedItems[0].Text;
+				System.Windows.Forms.ListViewItem row = playlistView.CheckedItems[0];
+				string listName = row.Text;
 				extracter.MP3Enable = mp3Enable;
 				extracter.AACEnable = aacEnable;
 				extracter.AVCEnable = false;
@@ -512,6 +514,9 @@ namespace From_iTunes
 					// At most one library playlist is handled per checked item.
 					break;
 				}
+				// A row that names no library playlist is unchecked too, so that the next one comes
+				// to the front.
+				row.Checked = false;
 				if ( error )
 				{
 					System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;

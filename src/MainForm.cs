@@ -285,6 +285,7 @@ namespace From_iTunes
             e.DrawFocusRectangle();
             font.Dispose();
             brush.Dispose();
+            sf.Dispose();
         }
         #endregion
         #region ---CheckBox、NumericUpDown変更時処理

@@ -94,7 +94,7 @@ namespace From_iTunes.Extracter {
 					bool enable = audio ? ((MP3Enable && ext == ".mp3") || (AACEnable && ext == ".m4a"))
 					                    : (AVCEnable && Regex.IsMatch(ext, "(.mp4|.m4v)"));
 					if(enable && !trk.Location.StartsWith("http")){
-						string artRelDt = trk.Album + " " + trk.ReleaseDate.Remove(10);
+						string artRelDt = trk.Album + " " + trk.ReleaseDate.Substring(0, Math.Min(trk.ReleaseDate.Length, 10));
 						while(pdcsts.ContainsKey(artRelDt)){ artRelDt += "@"; }
 						pdcsts.Add(artRelDt, trk);
 					}

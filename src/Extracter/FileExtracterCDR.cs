@@ -77,11 +77,14 @@ namespace From_iTunes.Extracter {
 					}
 				}
 			}
-			// A track number that does not parse counts as 0.
-			int.TryParse(list[0].TrackNumber, out trknum[0]);
-			int.TryParse(list[1].TrackNumber, out trknum[1]);
-			if(trknum[0] > trknum[1])
-				list.Reverse();
+			// A track number that does not parse counts as 0. With fewer than two tracks there is
+			// no order to read.
+			if(list.Count > 1){
+				int.TryParse(list[0].TrackNumber, out trknum[0]);
+				int.TryParse(list[1].TrackNumber, out trknum[1]);
+				if(trknum[0] > trknum[1])
+					list.Reverse();
+			}
 //-- リストの曲順でアルバム・シャッフルかを決める-
 			for(int i=0; i<list.Count; i++){
 				trck = null;
@@ -92,10 +95,10 @@ namespace From_iTunes.Extracter {
 				an2 = an1;
 				an1 = list[i].Album;
 				// A track whose album differs from both of its neighbours goes to a shared Singles
-				// folder. The first and last tracks have only one neighbour to compare. With one
-				// track, list[i+1] throws.
+				// folder. The first and last tracks have only one neighbour to compare. A lone
+				// track has none and keeps its album folder.
 				if(i==0){
-					if(list[i+1].Album != list[i].Album){
+					if(list.Count > 1 && list[i+1].Album != list[i].Album){
 						an1 = (sngls == 0) ? "Singles": "Singles_" + sngls;
 					}
 				}else if(i < list.Count-1){
@@ -276,8 +279,8 @@ namespace From_iTunes.Extracter {
 			}
 			// The last folder's range end is cut back to the real count. For example, with 23
 			// tracks, durNo is 3, and indexes 20 to 22 have "-30" replaced with "-23" throughout
-			// the path.
-			for(int j= (durNo * 10 -10); j < count; j++){
+			// the path. With no tracks there is nothing to cut back.
+			for(int j= Math.Max(durNo * 10 -10, 0); j < count; j++){
 				if(howSongs < 100)
 					outFileNames[j] = outFileNames[j].Replace(string.Format("-{0:D2}",durNo * 10), string.Format("-{0:D2}", count));
 				else
@@ -303,11 +306,10 @@ namespace From_iTunes.Extracter {
 						if((MP3Enable && ext == ".mp3") || (AACEnable && ext == ".m4a")){
 							if(!trk.Location.StartsWith("http")){
 								// The key is the album plus the first ten characters of the
-								// release date, so ReleaseDate must have at least ten characters.
-								// Episodes with the same key get "@" added until the key is
-								// unique. SortedList then gives the episodes in order of album,
-								// then date.
-								string artRelDt = trk.Album + " " + trk.ReleaseDate.Remove(10);
+								// release date, or all of a shorter or missing one. Episodes with
+								// the same key get "@" added until the key is unique. SortedList
+								// then gives the episodes in order of album, then date.
+								string artRelDt = trk.Album + " " + trk.ReleaseDate.Substring(0, Math.Min(trk.ReleaseDate.Length, 10));
 								while(pdcsts_Mvi.ContainsKey(artRelDt)){ artRelDt += "@"; }
 								pdcsts_Mvi.Add(artRelDt, trk);
 							}
@@ -322,7 +324,7 @@ namespace From_iTunes.Extracter {
 					// episodes, so PodcastMax 3 keeps three per album.
 					xst = ((!this.UnPlayed || track.Unplayed) && !(pdcsts_Msc[track.Album] > this.PodcastMax));
 					if(xst){
-						s1 = track.Name;
+						s1 = strCnv.ToWindows(track.Name);
 						pdcsts_Msc[track.Album]++;
 						an = strCnv.ToWindows(track.Album);
 						//以下 日付をファイル名に挿入
@@ -333,7 +335,7 @@ namespace From_iTunes.Extracter {
 							if(!( Regex.IsMatch(s1.ToLower(), "vol\\.\\w+\\d+") || Regex.IsMatch(s1.ToLower(), "vol\\.\\d+")
 							  || Regex.IsMatch(s1, "\\d\\d.\\d\\d.\\d\\d") || Regex.IsMatch(s1, "\\d\\d.\\d\\d.\\d") || Regex.IsMatch(s1, "\\d\\d.\\d.\\d\\d") ||  Regex.IsMatch(s1, "\\d\\d.\\d.\\d")
 							  || Regex.IsMatch(s1, "\\d+月\\d+日") || Regex.IsMatch(s1, "第\\d+回") || Regex.IsMatch(s1, "#\\d+") )){
-								s1 = track.ReleaseDate.Remove(10).Replace("-", "") + "_" + Path.GetFileName(s1);
+								s1 = track.ReleaseDate.Substring(0, Math.Min(track.ReleaseDate.Length, 10)).Replace("-", "") + "_" + Path.GetFileName(s1);
 							}
 						}
 						//以上 日付をファイル名に挿入
@@ -410,7 +412,7 @@ namespace From_iTunes.Extracter {
 						// the two extensions alone.
 						if(AVCEnable && Regex.IsMatch(ext, "(.mp4|.m4v)")){
 							if(!trk.Location.StartsWith("http")){
-								string artRelDt = trk.Album + " " + trk.ReleaseDate.Remove(10);
+								string artRelDt = trk.Album + " " + trk.ReleaseDate.Substring(0, Math.Min(trk.ReleaseDate.Length, 10));
 								while(pdcsts_Mvi.ContainsKey(artRelDt)){ artRelDt += "@"; }
 								pdcsts_Mvi.Add(artRelDt, trk);
 							}

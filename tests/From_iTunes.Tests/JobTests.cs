@@ -13,7 +13,8 @@ namespace From_iTunes.Tests
 
         /// <summary>
         /// Album A (3 MP3s), Album B (2 AACs), a track outside the music folder, a podcast of three
-        /// audio and two video episodes, and the playlists Music, Albums, Mixed and Podcasts.
+        /// audio and two video episodes, an undated audio and video episode of Talk, and the playlists
+        /// Music, Albums, Mixed and Podcasts.
         /// </summary>
         static Library Standard(out List<int> a)
         {
@@ -26,7 +27,8 @@ namespace From_iTunes.Tests
             lib.Playlist("Music", Enumerable.Range(1, 11));
             lib.Playlist("Albums", a.Concat(b).Concat(new[] { outside }));
             lib.Playlist("Mixed", new[] { a[0], b[0], a[1], outside, b[1], a[2] });
-            lib.Playlist("Podcasts", cast.Concat(video));
+            int[] talk = { lib.Track("Q/A", "Talk", 0, "Podcasts/Talk/qa.mp3", Half), lib.Track("Talk 2", "Talk", 0, "Podcasts/Talk/t2.m4v", Half) };
+            lib.Playlist("Podcasts", cast.Concat(video).Concat(talk));
             lib.Save();
             return lib;
         }
@@ -60,12 +62,12 @@ namespace From_iTunes.Tests
             using (Driver driver = StartWithOption(lib))
             {
                 Assert.Equal("CDR", driver.Get<ComboBox>("comboBox1").Text);
-                Assert.Equal(new[] { "Albums|4 曲|2.5 MB", "Mixed|4 曲|2.5 MB", "Podcasts (Audio)|2 曲|1.0 MB", "Podcasts (Video)|2 本|2.0 MB" }, driver.Rows());
+                Assert.Equal(new[] { "Albums|4 曲|2.5 MB", "Mixed|4 曲|2.5 MB", "Podcasts (Audio)|3 曲|1.5 MB", "Podcasts (Video)|3 本|2.5 MB" }, driver.Rows());
                 driver.Check("playlistView", "Mixed");
                 driver.Get<ListView>("playlistView").Items[0].Selected = true;
 
                 driver.Target("PlayStation Portable");
-                Assert.Equal(new[] { "Albums|6 曲|4.5 MB", "Mixed|6 曲|4.5 MB", "Podcasts (Audio)|2 曲|1.0 MB", "Podcasts (Video)|2 本|2.0 MB" }, driver.Rows());
+                Assert.Equal(new[] { "Albums|6 曲|4.5 MB", "Mixed|6 曲|4.5 MB", "Podcasts (Audio)|3 曲|1.5 MB", "Podcasts (Video)|3 本|2.5 MB" }, driver.Rows());
                 ListView view = driver.Get<ListView>("playlistView");
                 Assert.Equal(new[] { "Mixed" }, view.CheckedItems.Cast<ListViewItem>().Select(i => i.Text));
                 Assert.Equal(new[] { "Albums" }, view.SelectedItems.Cast<ListViewItem>().Select(i => i.Text));
@@ -93,11 +95,13 @@ namespace From_iTunes.Tests
         public void AlbumListedBackwardsIsCopiedInTrackOrderEachFileToItsName()
         {
             Library lib = new Library();
-            lib.Playlist("Backwards", new[] { 3, 2, 1 }.Select(i => lib.Track("T" + i, "Album", i, "Music/" + i + ".mp3", i)).ToList());
+            List<int> ids = new[] { 3, 2, 1 }.Select(i => lib.Track("T" + i, "Album", i, "Music/" + i + ".mp3", i)).ToList();
+            lib.Playlist("Why?", ids.Take(1));
+            lib.Playlist("Backwards", ids);
             lib.Save();
             using (Driver driver = StartWithOption(lib))
             {
-                driver.Check("playlistView", "Backwards");
+                driver.Check("playlistView", "Why", "Backwards");
                 driver.Click("CopyButton");
                 Assert.Equal(new[] { "E:/cdr/Backwards/01 Album/01 T1.mp3", "E:/cdr/Backwards/01 Album/02 T2.mp3",
                     "E:/cdr/Backwards/01 Album/03 T3.mp3" }, Files(lib, "E:/cdr"));
@@ -180,8 +184,8 @@ namespace From_iTunes.Tests
                     "E:/cdr/Albums/02 Singles/Outside.mp3",
                     "E:/cdr/Mixed/Mixed 01-04/001 Song A1.mp3", "E:/cdr/Mixed/Mixed 01-04/002 Song A2.mp3",
                     "E:/cdr/Mixed/Mixed 01-04/003 Outside.mp3", "E:/cdr/Mixed/Mixed 01-04/004 Song A3.mp3",
-                    "E:/cdr/Podcasts/Cast/20140301_Ep 1.mp3", "E:/cdr/Podcasts/Cast/20140302_Ep 2.mp3",
-                    "E:/video/VCast/1 Vid 1.m4v", "E:/video/VCast/2 Vid 2.m4v" }, Files(lib, "E:"));
+                    "E:/cdr/Podcasts/Cast/20140301_Ep 1.mp3", "E:/cdr/Podcasts/Cast/20140302_Ep 2.mp3", "E:/cdr/Podcasts/Talk/Q･A.mp3",
+                    "E:/video/Talk/Talk 2.m4v", "E:/video/VCast/1 Vid 1.m4v", "E:/video/VCast/2 Vid 2.m4v" }, Files(lib, "E:"));
                 Assert.Equal(One, new FileInfo(lib.Root + "/E:/cdr/Albums/02 Singles/Outside.mp3").Length);
                 Assert.Empty(driver.Get<ListView>("playlistView").CheckedItems);
             }
@@ -297,20 +301,24 @@ namespace From_iTunes.Tests
             Library lib = Standard(out a);
             string psp = lib.Folder("psp") + "/";
             lib.Folder("psp/MUSIC");
-            lib.Folder("psp/VIDEO");
             using (Driver driver = StartWithOption(lib, "selected_option", 0))
             {
                 driver.Set("pspDrive", psp);
                 driver.Check("playlistView", "Albums", "Podcasts (Video)");
                 driver.Click("CopyButton");
-                Assert.Equal(new[] { Done }, driver.Messages);
+                Assert.Equal(new[] { "指定された出力ディレクトリが有りません。" }, driver.Messages);
+                Assert.Empty(Files(lib, "psp"));
+
+                lib.Folder("psp/VIDEO");
+                driver.Click("CopyButton");
+                Assert.Equal(new[] { "指定された出力ディレクトリが有りません。", Done }, driver.Messages);
                 Assert.Equal(new[] {
                     "psp/MUSIC/Albums/01 Album A/01 Song A1.mp3", "psp/MUSIC/Albums/01 Album A/02 Song A2.mp3",
                     "psp/MUSIC/Albums/01 Album A/03 Song A3.mp3", "psp/MUSIC/Albums/01 Album A/Album A.m3u",
                     "psp/MUSIC/Albums/02 Album B/01 Song B1.m4a", "psp/MUSIC/Albums/02 Album B/02 Song B2.m4a",
                     "psp/MUSIC/Albums/02 Album B/Album B.m3u", "psp/MUSIC/Albums/03 Singles/Outside.mp3",
                     "psp/MUSIC/Albums/03 Singles/Singles.m3u",
-                    "psp/VIDEO/VCast/1 Vid 1.m4v", "psp/VIDEO/VCast/2 Vid 2.m4v", "psp/VIDEO/VCast/VCast.m3u" }, Files(lib, "psp"));
+                    "psp/VIDEO/Talk/Talk 2.m4v", "psp/VIDEO/Talk/Talk.m3u", "psp/VIDEO/VCast/1 Vid 1.m4v", "psp/VIDEO/VCast/2 Vid 2.m4v", "psp/VIDEO/VCast/VCast.m3u" }, Files(lib, "psp"));
                 Assert.Equal("01 Song A1.mp3\n02 Song A2.mp3\n03 Song A3.mp3",
                              File.ReadAllText(psp + "MUSIC/Albums/01 Album A/Album A.m3u", System.Text.Encoding.GetEncoding("shift_jis")).TrimEnd());
             }
@@ -321,6 +329,7 @@ namespace From_iTunes.Tests
         {
             List<int> a;
             Library lib = Standard(out a);
+            lib.Playlist("Why?", new[] { 1 });
             lib.Playlist("Albums", Enumerable.Range(1, 5));
             lib.Playlist("Big", Enumerable.Range(1, 513).Select(i => lib.Track("B" + i, "Big", i, "Music/Big/" + i + ".mp3", 0)));
             lib.Save();
@@ -336,7 +345,7 @@ namespace From_iTunes.Tests
 
                 driver.Messages.Clear();
                 driver.Get<ListView>("playlistView").Items.Cast<ListViewItem>().ToList().ForEach(i => i.Checked = false);
-                driver.Check("playlistView", "Albums");
+                driver.Check("playlistView", "Why", "Albums");
                 driver.Click("CopyButton");
                 Assert.Equal(new[] { Done }, driver.Messages);
                 Assert.Equal(new[] { "cw/88_TUNER", "cw/Albums" }, Directory.GetDirectories(cwg).Select(d => Relative(lib, d)).OrderBy(d => d));
@@ -363,6 +372,7 @@ namespace From_iTunes.Tests
                 Assert.StartsWith("    空き領域||", driver.Rows("folderView2").Single());
 
                 driver.Check("folderView1", "Gone");
+                driver.Set("errorExit", true); // as an earlier run whose delete failed leaves it
                 driver.Click("PurgeButton");
                 Assert.Equal(new[] { "ファイルの削除が終わりました。" }, driver.Messages);
                 Assert.False(Directory.Exists(cdr + "/Gone"));
