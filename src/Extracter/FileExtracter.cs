@@ -82,6 +82,11 @@ namespace From_iTunes.Extracter {
 			return list;
 		}
 
+		/// <summary>配信日の先頭10文字（例 2014-03-15）。短い・無い日付はそのまま</summary>
+		protected static string ReleaseDay(Track track){
+			return track.ReleaseDate.Substring(0, Math.Min(track.ReleaseDate.Length, 10));
+		}
+
 		/// <summary>OutFileNames_Podcast と同じく、アルバム・配信日の順に PodcastMax 本まで</summary>
 		private List<Track> PodcastTracks(Playlist playlist){
 			SortedList<string, Track> pdcsts = new SortedList<string, Track>();
@@ -94,7 +99,7 @@ namespace From_iTunes.Extracter {
 					bool enable = audio ? ((MP3Enable && ext == ".mp3") || (AACEnable && ext == ".m4a"))
 					                    : (AVCEnable && Regex.IsMatch(ext, "(.mp4|.m4v)"));
 					if(enable && !trk.Location.StartsWith("http")){
-						string artRelDt = trk.Album + " " + trk.ReleaseDate.Substring(0, Math.Min(trk.ReleaseDate.Length, 10));
+						string artRelDt = trk.Album + " " + ReleaseDay(trk);
 						while(pdcsts.ContainsKey(artRelDt)){ artRelDt += "@"; }
 						pdcsts.Add(artRelDt, trk);
 					}

@@ -309,7 +309,7 @@ namespace From_iTunes.Extracter {
 								// release date, or all of a shorter or missing one. Episodes with
 								// the same key get "@" added until the key is unique. SortedList
 								// then gives the episodes in order of album, then date.
-								string artRelDt = trk.Album + " " + trk.ReleaseDate.Substring(0, Math.Min(trk.ReleaseDate.Length, 10));
+								string artRelDt = trk.Album + " " + ReleaseDay(trk);
 								while(pdcsts_Mvi.ContainsKey(artRelDt)){ artRelDt += "@"; }
 								pdcsts_Mvi.Add(artRelDt, trk);
 							}
@@ -335,7 +335,7 @@ namespace From_iTunes.Extracter {
 							if(!( Regex.IsMatch(s1.ToLower(), "vol\\.\\w+\\d+") || Regex.IsMatch(s1.ToLower(), "vol\\.\\d+")
 							  || Regex.IsMatch(s1, "\\d\\d.\\d\\d.\\d\\d") || Regex.IsMatch(s1, "\\d\\d.\\d\\d.\\d") || Regex.IsMatch(s1, "\\d\\d.\\d.\\d\\d") ||  Regex.IsMatch(s1, "\\d\\d.\\d.\\d")
 							  || Regex.IsMatch(s1, "\\d+月\\d+日") || Regex.IsMatch(s1, "第\\d+回") || Regex.IsMatch(s1, "#\\d+") )){
-								s1 = track.ReleaseDate.Substring(0, Math.Min(track.ReleaseDate.Length, 10)).Replace("-", "") + "_" + Path.GetFileName(s1);
+								s1 = ReleaseDay(track).Replace("-", "") + "_" + Path.GetFileName(s1);
 							}
 						}
 						//以上 日付をファイル名に挿入
@@ -412,7 +412,7 @@ namespace From_iTunes.Extracter {
 						// the two extensions alone.
 						if(AVCEnable && Regex.IsMatch(ext, "(.mp4|.m4v)")){
 							if(!trk.Location.StartsWith("http")){
-								string artRelDt = trk.Album + " " + trk.ReleaseDate.Substring(0, Math.Min(trk.ReleaseDate.Length, 10));
+								string artRelDt = trk.Album + " " + ReleaseDay(trk);
 								while(pdcsts_Mvi.ContainsKey(artRelDt)){ artRelDt += "@"; }
 								pdcsts_Mvi.Add(artRelDt, trk);
 							}
