@@ -296,7 +296,7 @@ namespace From_iTunes
 						{
 							if ( System.IO.Directory.Exists( maker.playlistFolder ) )
 							{
-								MainForm.v dates = new MainForm.v();
+								MainForm.FolderDates dates = new MainForm.FolderDates();
 								dates.folderMaker = maker;
 								dates.matchState = matchState;
 								dates.tally = state;
@@ -737,7 +737,6 @@ namespace From_iTunes
 
 		private sealed class FolderMaker
 		{
-			public MainForm.MatchState matchState;
 			public MainForm.Mp3Tally tally;
 			public System.Collections.Generic.List<string> outFileNames;
 			public string playlistFolder;
@@ -759,14 +758,16 @@ namespace From_iTunes
 
 
 
-		private sealed partial class v
+		/// <summary>
+		/// The folders already in a playlist folder with their creation times, for the FAT order check.
+		/// </summary>
+		private sealed class FolderDates
 		{
 			public MainForm.FolderMaker folderMaker;
 			public MainForm.MatchState matchState;
 			public MainForm.Mp3Tally tally;
 			public System.Collections.Generic.Dictionary<string, System.DateTime> fldrDict;
 			public System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, System.DateTime>> fldrList;
-			private static System.Comparison<System.Collections.Generic.KeyValuePair<string, System.DateTime>> dateOrder;
 
 			/// <summary>
 			/// Dictionary.Add throws on a duplicate key. Paths from a single GetDirectories call
