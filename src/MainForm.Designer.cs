@@ -211,7 +211,7 @@ namespace From_iTunes
             this.libraryBox.Location = new System.Drawing.Point(72, 8);
             this.libraryBox.Name = "libraryBox";
             this.libraryBox.Size = new System.Drawing.Size(360, 20);
-            this.libraryBox.TextChanged += new System.EventHandler(this.textBox3_TextChanged);
+            this.libraryBox.TextChanged += new System.EventHandler(this.libraryBox_TextChanged);
             // button1
             this.button1.Location = new System.Drawing.Point(438, 7);
             this.button1.Name = "button1";
@@ -223,13 +223,13 @@ namespace From_iTunes
             this.checkBox1.Name = "checkBox1";
             this.checkBox1.Size = new System.Drawing.Size(180, 22);
             this.checkBox1.Text = "CARWINGS Navigation";
-            this.checkBox1.CheckedChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.checkBox1.CheckedChanged += new System.EventHandler(this.config_Changed);
             // checkBox2
             this.checkBox2.Location = new System.Drawing.Point(196, 36);
             this.checkBox2.Name = "checkBox2";
             this.checkBox2.Size = new System.Drawing.Size(180, 22);
             this.checkBox2.Text = "PlayStation Portable";
-            this.checkBox2.CheckedChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.checkBox2.CheckedChanged += new System.EventHandler(this.config_Changed);
             // label3
             this.label3.Location = new System.Drawing.Point(8, 67);
             this.label3.Name = "label3";
@@ -241,7 +241,7 @@ namespace From_iTunes
             this.numericUpDown1.Size = new System.Drawing.Size(60, 20);
             this.numericUpDown1.Maximum = new decimal(new int[] { 999, 0, 0, 0 });
             this.numericUpDown1.ValueChanged += new System.EventHandler(this.numericUpDown1_ValueChanged);
-            this.numericUpDown1.ValueChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.numericUpDown1.ValueChanged += new System.EventHandler(this.config_Changed);
             // groupBox1
             this.groupBox1.Location = new System.Drawing.Point(8, 92);
             this.groupBox1.Name = "groupBox1";
@@ -266,13 +266,13 @@ namespace From_iTunes
             this.numericUpDown2.Name = "numericUpDown2";
             this.numericUpDown2.Size = new System.Drawing.Size(50, 20);
             this.numericUpDown2.Maximum = new decimal(new int[] { 999, 0, 0, 0 });
-            this.numericUpDown2.ValueChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.numericUpDown2.ValueChanged += new System.EventHandler(this.config_Changed);
             // checkBox15
             this.checkBox15.Location = new System.Drawing.Point(372, 68);
             this.checkBox15.Name = "checkBox15";
             this.checkBox15.Size = new System.Drawing.Size(84, 22);
             this.checkBox15.Text = "ドット削除";
-            this.checkBox15.CheckedChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.checkBox15.CheckedChanged += new System.EventHandler(this.config_Changed);
             // label6
             this.label6.Location = new System.Drawing.Point(8, 45);
             this.label6.Name = "label6";
@@ -309,28 +309,28 @@ namespace From_iTunes
             this.checkBox3.Size = new System.Drawing.Size(54, 22);
             this.checkBox3.Text = "MP3";
             this.checkBox3.CheckedChanged += new System.EventHandler(this.checkBox3_CheckedChanged);
-            this.checkBox3.CheckedChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.checkBox3.CheckedChanged += new System.EventHandler(this.config_Changed);
             // checkBox4
             this.checkBox4.Location = new System.Drawing.Point(234, 16);
             this.checkBox4.Name = "checkBox4";
             this.checkBox4.Size = new System.Drawing.Size(54, 22);
             this.checkBox4.Text = "AAC";
             this.checkBox4.CheckedChanged += new System.EventHandler(this.checkBox4_CheckedChanged);
-            this.checkBox4.CheckedChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.checkBox4.CheckedChanged += new System.EventHandler(this.config_Changed);
             // checkBox5
             this.checkBox5.Location = new System.Drawing.Point(288, 16);
             this.checkBox5.Name = "checkBox5";
             this.checkBox5.Size = new System.Drawing.Size(76, 22);
             this.checkBox5.Text = "カタカナ";
             this.checkBox5.CheckedChanged += new System.EventHandler(this.checkBox5_CheckedChanged);
-            this.checkBox5.CheckedChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.checkBox5.CheckedChanged += new System.EventHandler(this.config_Changed);
             // checkBox6
             this.checkBox6.Location = new System.Drawing.Point(364, 16);
             this.checkBox6.Name = "checkBox6";
             this.checkBox6.Size = new System.Drawing.Size(76, 22);
             this.checkBox6.Text = "ローマ字";
             this.checkBox6.CheckedChanged += new System.EventHandler(this.checkBox6_CheckedChanged);
-            this.checkBox6.CheckedChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.checkBox6.CheckedChanged += new System.EventHandler(this.config_Changed);
             // groupBox2
             this.groupBox2.Location = new System.Drawing.Point(8, 196);
             this.groupBox2.Name = "groupBox2";
@@ -355,13 +355,13 @@ namespace From_iTunes
             this.numericUpDown3.Name = "numericUpDown3";
             this.numericUpDown3.Size = new System.Drawing.Size(50, 20);
             this.numericUpDown3.Maximum = new decimal(new int[] { 999, 0, 0, 0 });
-            this.numericUpDown3.ValueChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.numericUpDown3.ValueChanged += new System.EventHandler(this.config_Changed);
             // checkBox16
             this.checkBox16.Location = new System.Drawing.Point(372, 68);
             this.checkBox16.Name = "checkBox16";
             this.checkBox16.Size = new System.Drawing.Size(84, 22);
             this.checkBox16.Text = "ドット削除";
-            this.checkBox16.CheckedChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.checkBox16.CheckedChanged += new System.EventHandler(this.config_Changed);
             // label10
             this.label10.Location = new System.Drawing.Point(8, 45);
             this.label10.Name = "label10";
@@ -397,29 +397,29 @@ namespace From_iTunes
             this.checkBox7.Name = "checkBox7";
             this.checkBox7.Size = new System.Drawing.Size(54, 22);
             this.checkBox7.Text = "MP3";
-            this.checkBox7.CheckedChanged += new System.EventHandler(this.checkBox7_CheckedChanged_1);
-            this.checkBox7.CheckedChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.checkBox7.CheckedChanged += new System.EventHandler(this.checkBox7_CheckedChanged);
+            this.checkBox7.CheckedChanged += new System.EventHandler(this.config_Changed);
             // checkBox8
             this.checkBox8.Location = new System.Drawing.Point(234, 16);
             this.checkBox8.Name = "checkBox8";
             this.checkBox8.Size = new System.Drawing.Size(54, 22);
             this.checkBox8.Text = "AAC";
             this.checkBox8.CheckedChanged += new System.EventHandler(this.checkBox8_CheckedChanged);
-            this.checkBox8.CheckedChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.checkBox8.CheckedChanged += new System.EventHandler(this.config_Changed);
             // checkBox9
             this.checkBox9.Location = new System.Drawing.Point(288, 16);
             this.checkBox9.Name = "checkBox9";
             this.checkBox9.Size = new System.Drawing.Size(76, 22);
             this.checkBox9.Text = "カタカナ";
             this.checkBox9.CheckedChanged += new System.EventHandler(this.checkBox9_CheckedChanged);
-            this.checkBox9.CheckedChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.checkBox9.CheckedChanged += new System.EventHandler(this.config_Changed);
             // checkBox10
             this.checkBox10.Location = new System.Drawing.Point(364, 16);
             this.checkBox10.Name = "checkBox10";
             this.checkBox10.Size = new System.Drawing.Size(76, 22);
             this.checkBox10.Text = "ローマ字";
             this.checkBox10.CheckedChanged += new System.EventHandler(this.checkBox10_CheckedChanged);
-            this.checkBox10.CheckedChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.checkBox10.CheckedChanged += new System.EventHandler(this.config_Changed);
             // groupBox3
             this.groupBox3.Location = new System.Drawing.Point(8, 300);
             this.groupBox3.Name = "groupBox3";
@@ -444,13 +444,13 @@ namespace From_iTunes
             this.numericUpDown4.Name = "numericUpDown4";
             this.numericUpDown4.Size = new System.Drawing.Size(50, 20);
             this.numericUpDown4.Maximum = new decimal(new int[] { 999, 0, 0, 0 });
-            this.numericUpDown4.ValueChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.numericUpDown4.ValueChanged += new System.EventHandler(this.config_Changed);
             // checkBox17
             this.checkBox17.Location = new System.Drawing.Point(372, 68);
             this.checkBox17.Name = "checkBox17";
             this.checkBox17.Size = new System.Drawing.Size(84, 22);
             this.checkBox17.Text = "ドット削除";
-            this.checkBox17.CheckedChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.checkBox17.CheckedChanged += new System.EventHandler(this.config_Changed);
             // label14
             this.label14.Location = new System.Drawing.Point(8, 45);
             this.label14.Name = "label14";
@@ -487,28 +487,28 @@ namespace From_iTunes
             this.checkBox11.Size = new System.Drawing.Size(54, 22);
             this.checkBox11.Text = "MP3";
             this.checkBox11.CheckedChanged += new System.EventHandler(this.checkBox11_CheckedChanged);
-            this.checkBox11.CheckedChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.checkBox11.CheckedChanged += new System.EventHandler(this.config_Changed);
             // checkBox12
             this.checkBox12.Location = new System.Drawing.Point(234, 16);
             this.checkBox12.Name = "checkBox12";
             this.checkBox12.Size = new System.Drawing.Size(54, 22);
             this.checkBox12.Text = "AAC";
-            this.checkBox12.CheckedChanged += new System.EventHandler(this.checkBox12_CheckedChanged_1);
-            this.checkBox12.CheckedChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.checkBox12.CheckedChanged += new System.EventHandler(this.checkBox12_CheckedChanged);
+            this.checkBox12.CheckedChanged += new System.EventHandler(this.config_Changed);
             // checkBox13
             this.checkBox13.Location = new System.Drawing.Point(288, 16);
             this.checkBox13.Name = "checkBox13";
             this.checkBox13.Size = new System.Drawing.Size(76, 22);
             this.checkBox13.Text = "カタカナ";
             this.checkBox13.CheckedChanged += new System.EventHandler(this.checkBox13_CheckedChanged);
-            this.checkBox13.CheckedChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.checkBox13.CheckedChanged += new System.EventHandler(this.config_Changed);
             // checkBox14
             this.checkBox14.Location = new System.Drawing.Point(364, 16);
             this.checkBox14.Name = "checkBox14";
             this.checkBox14.Size = new System.Drawing.Size(76, 22);
             this.checkBox14.Text = "ローマ字";
             this.checkBox14.CheckedChanged += new System.EventHandler(this.checkBox14_CheckedChanged);
-            this.checkBox14.CheckedChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.checkBox14.CheckedChanged += new System.EventHandler(this.config_Changed);
             this.tabControl1.Controls.AddRange(new System.Windows.Forms.Control[] { this.tabPage1, this.tabPage2, this.tabPage3 });
             this.tabPage1.Controls.AddRange(new System.Windows.Forms.Control[] { this.comboBox1, this.playlistView, this.titleBox, this.progressBar1, this.CopyButton, this.stopButton });
             this.tabPage2.Controls.AddRange(new System.Windows.Forms.Control[] { this.comboBox2, this.folderView1, this.folderView2, this.label2, this.progressBar2, this.PurgeButton });

@@ -266,7 +266,7 @@ libraryBox.SelectionStart = libraryBox.Text.Length;
             if (checkBox5.Checked && checkBox6.Checked) checkBox5.Checked = false;
         }
 
-        private void checkBox7_CheckedChanged_1(object sender, EventArgs e) {
+        private void checkBox7_CheckedChanged(object sender, EventArgs e) {
             if (!checkBox7.Checked && !checkBox8.Checked) checkBox8.Checked = true;
         }
 
@@ -286,7 +286,7 @@ libraryBox.SelectionStart = libraryBox.Text.Length;
             if (!checkBox11.Checked && !checkBox12.Checked) checkBox12.Checked = true;
         }
 
-        private void checkBox12_CheckedChanged_1(object sender, EventArgs e) {
+        private void checkBox12_CheckedChanged(object sender, EventArgs e) {
             if (!checkBox11.Checked && !checkBox12.Checked) checkBox11.Checked = true;
         }
 
@@ -298,7 +298,7 @@ libraryBox.SelectionStart = libraryBox.Text.Length;
             if (checkBox13.Checked && checkBox14.Checked) checkBox13.Checked = false;
         }
 
-        private void textBox3_TextChanged(object sender, EventArgs e) {
+        private void libraryBox_TextChanged(object sender, EventArgs e) {
             // This keeps iTunesLib in step with the path shown in libraryBox. button1_Click relies
             // on that to detect a changed selection.
             iTunesLib = libraryBox.Text;

@@ -289,7 +289,7 @@ namespace From_iTunes
         }
         #endregion
         #region ---CheckBox、NumericUpDown変更時処理
-        private void textBox1_TextChanged(object sender, EventArgs e)
+        private void config_Changed(object sender, EventArgs e)
         {
             configChange = true;
         }
