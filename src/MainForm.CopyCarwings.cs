@@ -69,7 +69,7 @@ namespace From_iTunes
             titleBox.Text = playlistView.CheckedItems[i].Text;
             Application.DoEvents();
             var inFileNames = new List<string>(fileExtracter.InFileNames(playList));
-            var inFileSizes = new List<long>(fileExtracter.InFileSizes(playList));
+            fileExtracter.InFileSizes(playList);
             var filelost = false;
             // Find stops at the first missing source file, because the lambda returns true once
             // filelost is set.
@@ -84,8 +84,7 @@ namespace From_iTunes
               break;
             }
             var outFileNames = new List<string>();
-            // TotalSize is read only after an OutFileNames call for this playlist, so that call
-            // must stay before the sum.
+            // TotalSize is the sum that InFileSizes made above for this playlist.
             switch(fileExtracter.PlayListType) {
               case "Album":
                 outFileNames = fileExtracter.OutFileNames_Album(playList);

@@ -146,7 +146,7 @@ namespace From_iTunes
 						System.Collections.Generic.List<string> inFileNames = new System.Collections.Generic.List<string>( extracter.InFileNames( playlist ) );
 						// The result is not kept. The size total used below is read from
 						// extracter.TotalSize.
-						new System.Collections.Generic.List<long>( extracter.InFileSizes( playlist ) );
+						extracter.InFileSizes( playlist );
 						check.filelost = false;
 						// Find stops at the first missing input file because CheckExists returns
 						// true for it. Only one message is shown.

@@ -89,7 +89,7 @@ namespace From_iTunes
                         Application.DoEvents();
 
                         List<string> inFileNames = new List<string>(fileExtracterPSP.InFileNames(playlist));
-                        List<long> inFileSizes = new List<long>(fileExtracterPSP.InFileSizes(playlist));
+                        fileExtracterPSP.InFileSizes(playlist);
 
                         bool filelost = false;
                         // Find stops at the first missing file, so only one missing-file message
