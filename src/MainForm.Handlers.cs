@@ -607,7 +607,7 @@ libraryBox.SelectionStart = libraryBox.Text.Length;
 
         private void PurgeButton_Click(object sender, EventArgs e) {
         // error stays true until at least one folder is actually removed. That decides whether the
-        // completion message appears. errorExit is left set by an earlier failed run.
+        // completion message appears. errorExit is cleared, as an earlier failed run leaves it set.
         error = true;
         errorExit = false;
 
