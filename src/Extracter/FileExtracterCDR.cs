@@ -295,8 +295,8 @@ namespace From_iTunes.Extracter {
 			DirectoryInfo movieFldrInf = new DirectoryInfo(this.VideoDirectory);
 			List<string> outFileNames = new List<string>();
 			StringConvert strCnv = new StringConvert();
-			Dictionary<string, int> pdcsts_Msc = new Dictionary<string, int>();
-			SortedList<string, Track> pdcsts_Mvi = new SortedList<string, Track>();
+			Dictionary<string, int> pdcstCount = new Dictionary<string, int>();
+			SortedList<string, Track> pdcsts = new SortedList<string, Track>();
 			string s1=null, s2= null, an = null;
 			bool xst = false ;
 			if(MP3Enable || AACEnable){
@@ -310,22 +310,22 @@ namespace From_iTunes.Extracter {
 								// the same key get "@" added until the key is unique. SortedList
 								// then gives the episodes in order of album, then date.
 								string artRelDt = trk.Album + " " + ReleaseDay(trk);
-								while(pdcsts_Mvi.ContainsKey(artRelDt)){ artRelDt += "@"; }
-								pdcsts_Mvi.Add(artRelDt, trk);
+								while(pdcsts.ContainsKey(artRelDt)){ artRelDt += "@"; }
+								pdcsts.Add(artRelDt, trk);
 							}
 						}
 					}
 				}
-				foreach(Track track in pdcsts_Mvi.Values){
+				foreach(Track track in pdcsts.Values){
 					// The first episode seen for an album sets its counter to 1.
-					try{ int d = pdcsts_Msc[track.Album]; }catch{ pdcsts_Msc[track.Album] = 1; }
+					try{ int d = pdcstCount[track.Album]; }catch{ pdcstCount[track.Album] = 1; }
 					// An episode is kept only if it is unplayed, when UnPlayed is set, and if its
 					// album has not yet reached PodcastMax. The counter goes up only for kept
 					// episodes, so PodcastMax 3 keeps three per album.
-					xst = ((!this.UnPlayed || track.Unplayed) && !(pdcsts_Msc[track.Album] > this.PodcastMax));
+					xst = ((!this.UnPlayed || track.Unplayed) && !(pdcstCount[track.Album] > this.PodcastMax));
 					if(xst){
 						s1 = strCnv.ToWindows(track.Name);
-						pdcsts_Msc[track.Album]++;
+						pdcstCount[track.Album]++;
 						an = strCnv.ToWindows(track.Album);
 						//以下 日付をファイル名に挿入
 						if(track.ReleaseDate != ""){
@@ -413,18 +413,18 @@ namespace From_iTunes.Extracter {
 						if(AVCEnable && Regex.IsMatch(ext, "(.mp4|.m4v)")){
 							if(!trk.Location.StartsWith("http")){
 								string artRelDt = trk.Album + " " + ReleaseDay(trk);
-								while(pdcsts_Mvi.ContainsKey(artRelDt)){ artRelDt += "@"; }
-								pdcsts_Mvi.Add(artRelDt, trk);
+								while(pdcsts.ContainsKey(artRelDt)){ artRelDt += "@"; }
+								pdcsts.Add(artRelDt, trk);
 							}
 						}
 					}
 				}
-				foreach(Track track in pdcsts_Mvi.Values){
-					try{ int d = pdcsts_Msc[track.Album]; }catch{ pdcsts_Msc[track.Album] = 1; }
-					xst = ((!this.UnPlayed || track.Unplayed) && !(pdcsts_Msc[track.Album] > this.PodcastMax));
+				foreach(Track track in pdcsts.Values){
+					try{ int d = pdcstCount[track.Album]; }catch{ pdcstCount[track.Album] = 1; }
+					xst = ((!this.UnPlayed || track.Unplayed) && !(pdcstCount[track.Album] > this.PodcastMax));
 					if(xst){
 						s1 = track.Name + Path.GetExtension(track.FileName).ToLower();
-						pdcsts_Msc[track.Album]++;
+						pdcstCount[track.Album]++;
 						an = strCnv.ToWindows(track.Album);
 						// This overwrites the name built just above, so the video file name starts
 						// without an extension.
@@ -436,7 +436,7 @@ namespace From_iTunes.Extracter {
 							  || Regex.IsMatch(s1, "\\d+月\\d+日") || Regex.IsMatch(s1, "第\\d+回") || Regex.IsMatch(s1, "#\\d+") )){
 								// Untagged video titles get the episode's order within its album
 								// as a prefix, starting at 1.
-								s1 = (pdcsts_Msc[track.Album]-1).ToString()  + " " + Path.GetFileName(s1);
+								s1 = (pdcstCount[track.Album]-1).ToString()  + " " + Path.GetFileName(s1);
 							}
 						}
 						//以上 番号をファイル名に挿入
