@@ -260,6 +260,8 @@ namespace From_iTunes
 
 					MainForm.PlaylistCopy copy = new MainForm.PlaylistCopy();
 					copy.tally = state;
+					copy.deleteFolder = deleteFolder;
+					copy.deleteFile = deleteFile;
 					titleBox.ForeColor = System.Drawing.Color.FromKnownColor( System.Drawing.KnownColor.WindowText );
 					titleBox.Text = playlistView.CheckedItems[0].Text;
 					System.Windows.Forms.Application.DoEvents();
@@ -410,7 +412,7 @@ namespace From_iTunes
 							// removed.
 							if ( video.xfdcnt != copy.outFldrNames.Count )
 							{
-								video.xstFolders.ForEach( copy.RemoveFolder );
+								video.xstFolders.ForEach( deleteFolder );
 								if ( errorExit )
 									return;
 							}
@@ -791,8 +793,8 @@ namespace From_iTunes
 
 
 		/// <summary>
-		/// The playlist being copied. Its passes remove what is on the target but not planned; a
-		/// failure shows its message and sets errorExit.
+		/// The playlist being copied. Its passes remove, through Copy_for_CDR's deleteFolder and
+		/// deleteFile, what is on the target but not planned.
 		/// </summary>
 		private sealed class PlaylistCopy
 		{
@@ -800,6 +802,8 @@ namespace From_iTunes
 			public System.Collections.Generic.List<string> inFileNames;
 			public System.Collections.Generic.List<string> outFileNames;
 			public System.Collections.Generic.List<string> outFldrNames;
+			public System.Action<string> deleteFolder;
+			public System.Action<string> deleteFile;
 
 			/// <summary>
 			/// The planned names are built with a backslash and the listed ones may not be, so both
@@ -814,7 +818,7 @@ namespace From_iTunes
 			public void RemoveUnplannedFolder( string xfd )
 			{
 				if ( IsPlanned( outFldrNames, xfd ) == false )
-					RemoveFolder( xfd );
+					deleteFolder( xfd );
 			}
 
 			public void RemoveUnplannedFiles( string xfd )
@@ -822,31 +826,8 @@ namespace From_iTunes
 				foreach ( string xfl in System.IO.Directory.GetFiles( xfd ) )
 				{
 					if ( IsPlanned( outFileNames, xfl ) == false )
-					{
-						try {
-							System.IO.File.Delete( xfl );
-						}
-						catch ( Exception exc ) {
-							Fail( exc );
-						}
-					}
+						deleteFile( xfl );
 				}
-			}
-
-			public void RemoveFolder( string xfd )
-			{
-				try {
-					System.IO.Directory.Delete( xfd, true );
-				}
-				catch ( Exception exc ) {
-					Fail( exc );
-				}
-			}
-
-			private void Fail( Exception exc )
-			{
-				System.Windows.Forms.MessageBox.Show( exc.Message, tally.owner.Title, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand );
-				tally.owner.errorExit = true;
 			}
 		}
 
